@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class WinSound : MonoBehaviour {
+
+	void OnEnable () {
+		// Plays its sound each time the object is shown.
+		audio.Play();
+	}
+	
+}
