@@ -10,6 +10,11 @@ public class CharacterUnlock : MonoBehaviour {
 	public int index;
 	public int price;
 	
+	void OnEnable(){
+		// An unlocked rider's button stays hidden.
+		gameObject.SetActive(!Data.self.GetCharacterUnlocked(index));
+	}
+	
 	void OnClick(){
 		self=this;
 		CharacterPanel.self.unlockPanel.SetActive(true);
