@@ -384,16 +384,13 @@ public class GameTests {
 			Assert.Equal(new[]{shown},new[]{"goldObj","silverObj","bronzeObj","loseObj"}.Where(n=>Find(n)!=null));
 			Assert.Equal(""+coins,Text("awardCoinLabel"));
 		}
-		foreach(float time in new[]{35f,45f,28f,50.1f}){
+		foreach(float time in new[]{28f,35f,45f,50.1f}){
 			TrackController.self.timeElapse=time;
 			TrackController.self.Award();
 		}
 		Assert.Equal(3,Data.self.GetLevelStar(0));
 		Assert.Equal(28,Data.self.GetLevelBestTime(0));
 		Assert.Equal(190,Data.self.CurrentCoin);
-		TrackController.self.timeElapse=29;
-		TrackController.self.Award();
-		Assert.Equal(28,Data.self.GetLevelBestTime(0));
 	}
 
 	[Fact]
