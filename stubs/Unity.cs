@@ -443,24 +443,30 @@ public static class PlayerPrefs {
 	static string loadedPath;
 	static Dictionary<string,string> values;
 
-	static string Get(string key){
+	/// <summary>
+	/// The saved values, read from the file once per path.
+	/// </summary>
+	static Dictionary<string,string> Values(){
 		if(loadedPath!=path){
 			loadedPath=path;
 			values=File.Exists(path)?File.ReadAllLines(path).Select(l=>l.Split('=',2)).ToDictionary(p=>p[0],p=>p[1]):new Dictionary<string,string>();
 		}
-		string value;
-		values.TryGetValue(key,out value);
-		return value;
+		return values;
 	}
 
 	static void Set(string key,string value){
-		Get(key);
-		values[key]=value;
+		Values()[key]=value;
 		File.WriteAllLines(path,values.Select(p=>p.Key+"="+p.Value));
 	}
 
-	public static int GetInt(string key,int defaultValue=0){ return Get(key)==null?defaultValue:int.Parse(Get(key)); }
-	public static float GetFloat(string key,float defaultValue=0){ return Get(key)==null?defaultValue:float.Parse(Get(key),CultureInfo.InvariantCulture); }
+	public static int GetInt(string key,int defaultValue=0){
+		string value;
+		return Values().TryGetValue(key,out value)?int.Parse(value):defaultValue;
+	}
+	public static float GetFloat(string key,float defaultValue=0){
+		string value;
+		return Values().TryGetValue(key,out value)?float.Parse(value,CultureInfo.InvariantCulture):defaultValue;
+	}
 	public static void SetInt(string key,int value){ Set(key,value.ToString()); }
 	public static void SetFloat(string key,float value){ Set(key,value.ToString(CultureInfo.InvariantCulture)); }
 }
