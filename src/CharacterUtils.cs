@@ -48,6 +48,6 @@ public class CharacterUtils : MonoBehaviour
         }
         
         //if carIndex is zero change angle
-        m_needTilt = car == 0 ? true : false;
+        m_needTilt = car == 0;
     }
 }
