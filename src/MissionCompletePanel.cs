@@ -20,8 +20,8 @@ public class MissionCompletePanel : MonoBehaviour {
 	}
 	
 	void OnEnable () {
-		loseTimeLabel.text=""+TimeToString(TrackController.self.timeElapse);
-		winTimeLabel.text=""+TimeToString(TrackController.self.timeElapse);
+		loseTimeLabel.text=TimeToString(TrackController.self.timeElapse);
+		winTimeLabel.text=TimeToString(TrackController.self.timeElapse);
 		awardCoinLabel.text=""+TrackController.self.WinCoin();
 		// Checked from the tightest limit outward, so the limits are assumed to rise gold ≤ silver
 		// ≤ bronze.
