@@ -13,7 +13,7 @@ public class FixedRaceFailPanel  : FailPanel {
 	/// <summary>
 	/// Leaves without writing the best score, best distance or total distance.
 	/// </summary>
-	void BackToMainScene(){
+	protected override void BackToMainScene(){
 		Application.LoadLevel(0);
 	}
 	

@@ -6,7 +6,7 @@ public class FixedRaceMissionItem : MissionItem {
 	/// Starts the chosen level straight from the in-race level list, without going back to the menu
 	/// scene.
 	/// </summary>
-	protected virtual void OnPlay(){
+	protected override void OnPlay(){
 		if(Data.self.GetLevelUnlocked(levelIndex)){
 			Data.self.CurrentChallenageLevel=levelIndex;
 			FixedRaceSceneManager.self.RunAgain();
