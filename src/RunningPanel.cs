@@ -50,19 +50,19 @@ public class RunningPanel : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Puts the marker at x pixels from the left edge, or from the right edge when flag is
-	/// negative, clamped to the screen; tag shows or hides it.
+	/// Puts the marker at x pixels from the left edge, or from the right edge when side is
+	/// negative, clamped to the screen; visible shows or hides it.
 	/// </summary>
-	public void ShowCarObj(bool tag,float x,float flag){
+	public void ShowCarObj(bool visible,float x,float side){
 		Vector3 pos=UICamera.currentCamera.WorldToScreenPoint(carObj.transform.position);
-		if(flag<0){
+		if(side<0){
 			pos.x=Screen.width-x;
 		}else{
 			pos.x=x;
 		}
 		pos.x=Mathf.Clamp(pos.x,0,Screen.width);
 		carObj.transform.position=UICamera.currentCamera.ScreenToWorldPoint(pos);
-		carObj.SetActive(tag);
+		carObj.SetActive(visible);
 	}
 	
 	public delegate void PauseDelegate();  
