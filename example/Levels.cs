@@ -105,7 +105,7 @@ public static class Levels {
 	static void Tracks(GameObject root){
 		var manager=Add<FixedRaceSceneManager>("FixedRaceSceneManager",root);
 		manager.tracks=new TrackController[3];
-		for(int i=0;i<3;i++){
+		for(int i=0;i<manager.tracks.Length;i++){
 			var track=manager.tracks[i]=Add<TrackController>("Track"+i,manager.gameObject);
 			track.timeLimitGold=30+15*i;
 			track.timeLimitSilver=track.timeLimitGold+10;
